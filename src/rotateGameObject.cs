@@ -1,0 +1,10 @@
+[System.Serializable]
+public class rotateGameObject : UnityEngine.MonoBehaviour
+{
+    public UnityEngine.Vector3 axis;
+    public System.Int32 speed;
+    public void Update()
+    {
+        transform.Rotate(axis * speed * UnityEngine.Time.deltaTime);
+    }
+}
