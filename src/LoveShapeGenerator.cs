@@ -20,7 +20,7 @@ public class LoveShapeGenerator : UnityEngine.MonoBehaviour
         return ;
         random = UnityEngine.Random.Range(-8, 8);
         thisTransform.Rotate(0, 0, random);
-        love = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(LoveShapes[UnityEngine.Random.Range(0, LoveShapes.Length - 1)], transform.position, transform.rotation);
+        love = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(LoveShapes[UnityEngine.Random.Range(0, LoveShapes.Length)], transform.position, transform.rotation);
         love.transform.Rotate(0, random, 0);
         UnityEngine.Object.Destroy(love, 10);
         thisTransform.Rotate(0, 0, -random);
