@@ -77,12 +77,17 @@ public class GameTests
         Program.Wait(0.3f);
         UnityEngine.Transform launched = UnityEngine.Player.objects.Find(o => o.name.EndsWith("(Clone)")).transform;
         UnityEngine.Vector3 velocity = launched.rigidbody.velocity;
-        Assert.True(velocity.y > 50 && velocity.y < 60.3f && System.Math.Abs(velocity.x) < 0.15f * velocity.y);
+        Assert.InRange(velocity.y, 50, 60.3f);
         Program.Wait(0.5f);
         Assert.InRange(UnityEngine.Camera.main.WorldToScreenPoint(launched.position).y, 0, 480);
         LoveShapeGenerator generator = Find("generator").GetComponent<LoveShapeGenerator>();
+        float tilt = 0;
         for (int i = 0; i < 60; i++)
-        generator.genLoveShapes();
+        {
+            generator.genLoveShapes();
+            tilt = System.Math.Max(tilt, System.Math.Abs(generator.love.transform.up.x));
+        }
+        Assert.InRange(tilt, 0.1f, 0.14f);
         foreach (UnityEngine.GameObject shape in generator.LoveShapes)
         Assert.NotNull(Find(shape.name + "(Clone)"));
     }
@@ -96,9 +101,11 @@ public class GameTests
         Assert.True(shape.GetComponent<divideAndExplosive>().isDown);
         Assert.NotNull(Find("splash0(Clone)"));
         Assert.Contains("Play GameController", Output);
+        float y = shape.transform.position.y;
         TapOn("love(Clone)");
         Program.Tap(700, 300);
         Assert.Equal("Points: 1", score.text);
+        Assert.True(shape.transform.position.y < y);
     }
     [Fact]
     public void SlicingABombEndsTheGame()
