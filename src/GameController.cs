@@ -2,24 +2,24 @@
 public class GameController : UnityEngine.MonoBehaviour
 {
     public UnityEngine.Transform[] pointers;
-    public System.Boolean isMenuLevel;
+    public bool isMenuLevel;
     public UnityEngine.Camera cam;
     public float buttonPressedTime;
     public UnityEngine.TrailRenderer trail;
-    public System.Boolean isPause;
+    public bool isPause;
     public UnityEngine.GameObject light;
-    public System.Int32 lastMissCount;
+    public int lastMissCount;
     public UnityEngine.Material missMaterial;
     public UnityEngine.Texture[] missTex;
     public UnityEngine.GameObject missDisplayerObject;
     public UnityEngine.AudioSource audioMiss;
-    public System.Int32 scoreCounter;
+    public int scoreCounter;
     public UnityEngine.GameObject[] splashEffect;
     public UILabel score;
     public UnityEngine.GUIText scoreStatic;
     public UnityEngine.GameObject displayText;
     [System.NonSerialized]
-    public static System.Int32 missCount;
+    public static int missCount;
     public UnityEngine.GameObject retryMenuObjectEasy;
     public UnityEngine.GameObject retryMenuObjectHard;
     public UnityEngine.GUISkin skin;

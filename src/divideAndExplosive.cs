@@ -4,11 +4,11 @@ public class divideAndExplosive : UnityEngine.MonoBehaviour
     public UnityEngine.GameObject a1;
     public UnityEngine.GameObject b1;
     public individualRotate inr;
-    public System.Int32 a;
-    public System.Int32 speed;
+    public int a;
+    public int speed;
     public float fallSpeed;
     public UnityEngine.Transform trans;
-    public System.Boolean isDown;
+    public bool isDown;
     public UnityEngine.Transform a1Transform;
     public UnityEngine.Transform b1Transform;
     public UnityEngine.Vector3 originalScale;

@@ -1,13 +1,13 @@
 [System.Serializable]
 public class individualRotate : UnityEngine.MonoBehaviour
 {
-    public System.Int32 a;
-    public System.Int32 speed;
+    public int a;
+    public int speed;
     public float scaleEffect;
     public float effectCounter;
     public UnityEngine.Vector3 originalScale;
     public UnityEngine.Transform trans;
-    public System.Boolean canRotate;
+    public bool canRotate;
     public void Start()
     {
         trans = transform;

@@ -1,10 +1,10 @@
 [System.Serializable]
 public class loadLevel : UnityEngine.MonoBehaviour
 {
-    public System.String levelName;
+    public string levelName;
     public divideAndExplosive divideScript;
     public UnityEngine.Transform trans;
-    public System.Boolean justOnce;
+    public bool justOnce;
     public loadLevel()
     {
         levelName = "easy";

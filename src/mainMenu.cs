@@ -2,9 +2,9 @@
 public class mainMenu : UnityEngine.MonoBehaviour
 {
     public UnityEngine.GUISkin skin;
-    public System.Single[] adjust;
-    public System.String loading;
-    public System.String urlString;
+    public float[] adjust;
+    public string loading;
+    public string urlString;
     public mainMenu()
     {
         loading = "Play Game";

@@ -1,7 +1,7 @@
 [System.Serializable]
 public class rigidBodySphere : UnityEngine.MonoBehaviour
 {
-    public System.Single force;
+    public float force;
     public rigidBodySphere()
     {
         force = 3000;

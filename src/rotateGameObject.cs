@@ -2,7 +2,7 @@
 public class rotateGameObject : UnityEngine.MonoBehaviour
 {
     public UnityEngine.Vector3 axis;
-    public System.Int32 speed;
+    public int speed;
     public void Update()
     {
         transform.Rotate(axis * speed * UnityEngine.Time.deltaTime);

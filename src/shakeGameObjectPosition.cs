@@ -1,7 +1,7 @@
 [System.Serializable]
 public class shakeGameObjectPosition : UnityEngine.MonoBehaviour
 {
-    public System.Boolean isShake;
+    public bool isShake;
     public UnityEngine.Vector3 originalPosition;
     public float shakeAmount;
     public float timeOut;
