@@ -191,7 +191,7 @@ public class Program
         gameObjectSizeIncrease grow = menu.AddComponent<gameObjectSizeIncrease>();
         grow.scale = 0.1f;
         grow.speed = 3;
-        menu.AddComponent<c>();
+        menu.AddComponent<moreGamesButton>();
         Sliceable("retryButton", -30, 0, 10, menu.transform).AddComponent<loadLevel>().levelName = level;
         Sliceable("menuButton", 30, 0, 10, menu.transform).AddComponent<loadLevel>().levelName = "Menu";
         Sliceable("pauseButton", 0, -30, 10, menu.transform).AddComponent<loadLevel>().levelName = "pause";

@@ -1,5 +1,5 @@
 [System.Serializable]
-public class c : UnityEngine.MonoBehaviour
+public class moreGamesButton : UnityEngine.MonoBehaviour
 {
     public UnityEngine.GUISkin skin;
     public void OnGUI()
