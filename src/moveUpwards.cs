@@ -15,17 +15,14 @@ public class moveUpwards : UnityEngine.MonoBehaviour
     public void Update()
     {
         transform.Translate(UnityEngine.Vector3.up * speed * UnityEngine.Time.deltaTime * 1000 * 2);
-        float alpha = renderer.material.color.a - speed / 3;
         UnityEngine.Color color = renderer.material.color;
-        color.a = alpha;
+        color.a = color.a - speed / 3;
         renderer.material.color = color;
-        float width = transform.localScale.x - speed;
         UnityEngine.Vector3 widthScale = transform.localScale;
-        widthScale.x = width;
+        widthScale.x = widthScale.x - speed;
         transform.localScale = widthScale;
-        float height = transform.localScale.y - speed;
         UnityEngine.Vector3 heightScale = transform.localScale;
-        heightScale.y = height;
+        heightScale.y = heightScale.y - speed;
         transform.localScale = heightScale;
         if (!(renderer.material.color.a > 0))
         UnityEngine.Object.Destroy(gameObject);

@@ -3,13 +3,11 @@ public class setGuiTextureToFullScreen : UnityEngine.MonoBehaviour
 {
     public void Start()
     {
-        int screenWidth = UnityEngine.Screen.width;
         UnityEngine.Rect widthInset = guiTexture.pixelInset;
-        widthInset.width = screenWidth;
+        widthInset.width = UnityEngine.Screen.width;
         guiTexture.pixelInset = widthInset;
-        int screenHeight = UnityEngine.Screen.height;
         UnityEngine.Rect heightInset = guiTexture.pixelInset;
-        heightInset.height = screenHeight;
+        heightInset.height = UnityEngine.Screen.height;
         guiTexture.pixelInset = heightInset;
         UnityEngine.Object.Destroy(this);
     }
