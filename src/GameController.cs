@@ -18,7 +18,6 @@ public class GameController : UnityEngine.MonoBehaviour
     public UILabel score;
     public UnityEngine.GUIText scoreStatic;
     public UnityEngine.GameObject displayText;
-    [System.NonSerialized]
     public static int missCount;
     public UnityEngine.GameObject retryMenuObjectEasy;
     public UnityEngine.GameObject retryMenuObjectHard;
@@ -57,8 +56,7 @@ public class GameController : UnityEngine.MonoBehaviour
         }
         if (UnityEngine.Input.touchCount > 0)
         {
-            int touchIndex = 0;
-            for (; touchIndex < UnityEngine.Input.touchCount; touchIndex++)
+            for (int touchIndex = 0; touchIndex < UnityEngine.Input.touchCount; touchIndex++)
             {
                 if (touchIndex == 0)
                 {
@@ -100,7 +98,7 @@ public class GameController : UnityEngine.MonoBehaviour
     public UnityEngine.Vector3 MousePoint(UnityEngine.Vector3 mousePos)
     {
         UnityEngine.Ray ray = cam.ScreenPointToRay(mousePos);
-        UnityEngine.RaycastHit hit = new UnityEngine.RaycastHit();
+        UnityEngine.RaycastHit hit;
         UnityEngine.Physics.Raycast(ray, out hit, 1000);
         return hit.point;
     }
@@ -108,7 +106,7 @@ public class GameController : UnityEngine.MonoBehaviour
     {
         UnityEngine.Vector3 empty = default(UnityEngine.Vector3);
         UnityEngine.Ray ray = cam.ScreenPointToRay(mousePos);
-        UnityEngine.RaycastHit hit = new UnityEngine.RaycastHit();
+        UnityEngine.RaycastHit hit;
         if (UnityEngine.Physics.Raycast(ray, out hit, 1000) && hit.collider.tag == "cutble")
         {
             hit.collider.tag = "Finish";
