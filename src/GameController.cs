@@ -46,7 +46,7 @@ public class GameController : UnityEngine.MonoBehaviour
             cam.gameObject.AddComponent<shakeGameObjectPosition>();
             audioMiss.Play();
         }
-        if (missCount >= 3 && !(isPause))
+        if (missCount >= 3 && !isPause)
         {
             isPause = true;
             UnityEngine.Vector3 gravity = UnityEngine.Physics.gravity;
@@ -79,7 +79,7 @@ public class GameController : UnityEngine.MonoBehaviour
                 }
             }
         }
-        if (UnityEngine.Input.GetKey(UnityEngine.KeyCode.Escape) && !(isPause))
+        if (UnityEngine.Input.GetKey(UnityEngine.KeyCode.Escape) && !isPause)
         {
             if (UnityEngine.Application.loadedLevelName == "Menu")
             {
@@ -119,7 +119,7 @@ public class GameController : UnityEngine.MonoBehaviour
                 if (hitName.Contains("bomb"))
                 {
                     UnityEngine.Object.Destroy(hit.collider.gameObject);
-                    if (!(isPause))
+                    if (!isPause)
                     {
                         splash = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(splashEffect[5], hit.point, UnityEngine.Quaternion.identity);
                         UnityEngine.Vector3 gravity = UnityEngine.Physics.gravity;
@@ -133,7 +133,7 @@ public class GameController : UnityEngine.MonoBehaviour
                     return empty;
                 }
             }
-            if (!(isPause))
+            if (!isPause)
             {
                 scoreCounter = scoreCounter + 1;
                 if (score != null)
@@ -172,7 +172,7 @@ public class GameController : UnityEngine.MonoBehaviour
         UnityEngine.GUI.skin = skin;
         if (UnityEngine.Application.loadedLevelName.Contains("Menu"))
         return ;
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect(0, UnityEngine.Screen.height - 80, 70, 70), pauseTexure) && !(isPause))
+        if (UnityEngine.GUI.Button(new UnityEngine.Rect(0, UnityEngine.Screen.height - 80, 70, 70), pauseTexure) && !isPause)
         {
             UnityEngine.Vector3 gravity = UnityEngine.Physics.gravity;
             gravity.y = -8000f;

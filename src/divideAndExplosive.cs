@@ -34,7 +34,7 @@ public class divideAndExplosive : UnityEngine.MonoBehaviour
     }
     public void OnBecameInvisible()
     {
-        if (!(isDown) && GameController.missCount < 3)
+        if (!isDown && GameController.missCount < 3)
         GameController.missCount = GameController.missCount + 1;
         UnityEngine.Object.Destroy(gameObject);
     }
@@ -61,7 +61,7 @@ public class divideAndExplosive : UnityEngine.MonoBehaviour
             trans.Translate(0, fallSpeed * UnityEngine.Time.deltaTime, 0);
             trans.rotation = UnityEngine.Quaternion.identity;
             a1Transform.Translate(UnityEngine.Vector3.right * -1);
-            b1Transform.Translate(transform.up * 1);
+            b1Transform.Translate(transform.up);
             a1Transform.Rotate(a, 0, 0);
             b1Transform.Rotate(a, 0, 0);
         }

@@ -19,7 +19,7 @@ public class loadLevel : UnityEngine.MonoBehaviour
     }
     public void Updates()
     {
-        if (!(divideScript.fallSpeed >= -3) && !(justOnce))
+        if (!(divideScript.fallSpeed >= -3) && !justOnce)
         {
             UnityEngine.Vector3 cameraPosition = UnityEngine.Camera.main.gameObject.transform.position;
             cameraPosition.x = 480f;

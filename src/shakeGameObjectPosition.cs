@@ -24,7 +24,7 @@ public class shakeGameObjectPosition : UnityEngine.MonoBehaviour
     }
     public void Update()
     {
-        if (!(isShake))
+        if (!isShake)
         return ;
         transform.Translate(UnityEngine.Random.Range(-shakeAmount, shakeAmount), UnityEngine.Random.Range(-shakeAmount, shakeAmount), UnityEngine.Random.Range(-shakeAmount, shakeAmount));
     }
